@@ -110,7 +110,7 @@ public static class BaseSpawner
 
     public static void SpawnOrcBase()
     {
-        // Difficulty scales normal orc and necromancer stats. (int) truncates, so 50 * 1.3 gives
+        // Difficulty scales orc and necromancer stats. (int) truncates, so 50 * 1.3 gives
         // 65.
         float statMultiplier = Game.Instance.difficulty;
 
@@ -126,12 +126,11 @@ public static class BaseSpawner
         List<Orc> orcs = new List<Orc>();
         for (int i = 0; i < orcSpawnPoints.Count; ++i)
         {
-            // The conditional binds before the multiply, so only the normal-orc branch is scaled.
-            // Big orcs always get 150, 150 and 10. At difficulty 1.5 normal orcs get 75, 75 and
-            // 30.
-            orcs.Add(new Orc((int)(orcSpawnPoints[i].isBigOrc ? 150 : 50 * statMultiplier), 
-                (int)(orcSpawnPoints[i].isBigOrc ? 150 : 50 * statMultiplier), 
-                (int)(orcSpawnPoints[i].isBigOrc ? 10 : 20 * statMultiplier), 
+            // Both branches are scaled. At difficulty 1.5 big orcs get 225, 225 and 15, normal
+            // orcs 75, 75 and 30.
+            orcs.Add(new Orc((int)((orcSpawnPoints[i].isBigOrc ? 150 : 50) * statMultiplier), 
+                (int)((orcSpawnPoints[i].isBigOrc ? 150 : 50) * statMultiplier), 
+                (int)((orcSpawnPoints[i].isBigOrc ? 10 : 20) * statMultiplier), 
                 orcSpawnPoints[i].isBigOrc ? 175 : 200, 
                 orcSpawnPoints[i].isBigOrc, 
                 false, true, orcSpawnPoints[i].position));
