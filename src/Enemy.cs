@@ -81,8 +81,12 @@ public abstract class Enemy : GameObject
             pathTimer = pathCooldown;
             // MapBuilder centres each tile on its grid point while AStar puts a cell's corner
             // there, so both points move half a tile to land in their own cells.
+            // A target on a blocked cell (a path tile) keeps the last path, since a search for it
+            // would flood the whole map before giving up.
             Vector2f halfTile = new Vector2f(Node.NODE_SIZE / 2, Node.NODE_SIZE / 2);
-            path = Game.Instance.aStar.FindPath(Position + halfTile, target + halfTile);
+            Vector2f goal = target + halfTile;
+            if (Game.Instance.aStar.grid[(int)(goal.Y / Node.NODE_SIZE), (int)(goal.X / Node.NODE_SIZE)].Walkable)
+                path = Game.Instance.aStar.FindPath(Position + halfTile, goal);
         }
 
         // No path: the enemy stands. An empty one: the target shares its cell.
