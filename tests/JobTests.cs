@@ -85,19 +85,25 @@ public class JobTests
         Assert.True(game.player.Position.X < 194 * 64 - 31 - 40);
     }
 
-    static void Shoot(Vector2f target, int chargeFrames)
+    static void Shoot(Vector2f target, int chargeFrames, int flightFrames = 30)
     {
         AimAt(target);
         PressLeft();
         Frames(chargeFrames);
         ReleaseLeft();
-        Frames(30);
+        Frames(flightFrames);
     }
 
     [Fact]
-    public void AReleasedChargeFiresAnArrowThatDamagesAnEnemyAndABuilding()
+    public void AReleasedChargeFiresAnArrowThatWallsStopAndEnemiesAndBuildingsTake()
     {
         Game game = Start();
+        // The plain wall column 194 stops an arrow; the shoot-over tiles of column 186 let it through.
+        Shoot(game.player.Position + new Vector2f(200, 0), 1, 10);
+        Assert.Empty(game.player.arrows);
+        Shoot(game.player.Position - new Vector2f(200, 0), 1, 40);
+        Assert.Single(game.player.arrows);
+
         Enemy orc = game.enemies.OfType<Orc>().First(o => !o.isBigOrc);
         orc.Position = game.player.Position + new Vector2f(0, 200);
         int health = orc.health;
