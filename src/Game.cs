@@ -256,7 +256,6 @@ public class Game
             foreach (DamageIndicator indicator in damageIndicators)
                 indicator.Draw(window);
 
-            window.SetView(hud.hudView);
             hud.DisplayCrystalHealth(window, crystal.maxHealth, crystal.health, 400, 20);
             hud.DisplayDirectionArrow(window);
             hud.Draw(window);
