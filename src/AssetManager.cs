@@ -91,6 +91,7 @@ public class AssetManager
         {
             if (playingSounds[i].Status == SoundStatus.Stopped)
             {
+                playingSounds[i].Dispose();
                 playingSounds.RemoveAt(i);
             }
         }
@@ -116,6 +117,9 @@ public class AssetManager
 
         // Other
         LoadTexture("Crystal", "Assets/crystal.png");
+        LoadTexture("StoryPage1", "Assets/GUI/story_page_1.png");
+        LoadTexture("StoryPage2", "Assets/GUI/story_page_2.png");
+        LoadTexture("StoryPage3", "Assets/GUI/story_page_3.png");
 
         // Buildings
         LoadTexture("OrcBase1", "Assets/Buildings/orc_house_1.png");

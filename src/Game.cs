@@ -88,7 +88,7 @@ public class Game
         if (fullscreen)
             window = new RenderWindow(VideoMode.DesktopMode, "Embercell", Styles.Fullscreen);
         else
-            window = new RenderWindow(new VideoMode(1280, 720), "Embercell", Styles.Default);
+            window = new RenderWindow(new VideoMode(960, 540), "Embercell", Styles.Default);
 
         window.SetFramerateLimit(60);
         window.Closed += (sender, e) => window.Close();

@@ -520,9 +520,9 @@ public class HUD
         {
             DrawBackground(window);
 
-            // The page image file is chosen by currentPage, so the files for pages 1 to 3 must
-            // exist.
-            Sprite sprite = new Sprite(new Texture("Assets/GUI/story_page_" + currentPage.ToString() + ".png"));
+            // The page texture is chosen by currentPage, so the textures for pages 1 to 3 must
+            // be loaded.
+            Sprite sprite = new Sprite(AssetManager.Instance.textures["StoryPage" + currentPage.ToString()]);
             sprite.Origin = new Vector2f(sprite.GetGlobalBounds().Width / 2, sprite.GetGlobalBounds().Height / 2);
             sprite.Scale = new Vector2f(0.5f*resizeFactor, 0.5f*resizeFactor);
             sprite.Position = new Vector2f(window.Size.X / 2, window.Size.Y / 2);

@@ -25,9 +25,9 @@ namespace SFML.Audio
         [DllImport("csfml-audio")] static extern nint sfSoundBuffer_createFromFile(string file);
     }
 
-    public class Sound
+    public class Sound : IDisposable
     {
-        private readonly nint handle;
+        private nint handle;
         private readonly SoundBuffer buffer;
 
         public Sound(SoundBuffer buffer)
@@ -37,7 +37,15 @@ namespace SFML.Audio
             sfSound_setBuffer(handle, buffer.handle);
         }
 
-        ~Sound() => sfSound_destroy(handle);
+        ~Sound() => Dispose();
+
+        public void Dispose()
+        {
+            if (handle != 0)
+                sfSound_destroy(handle);
+            handle = 0;
+            GC.SuppressFinalize(this);
+        }
 
         public float Volume { set => sfSound_setVolume(handle, value); }
         public SoundStatus Status => sfSound_getStatus(handle);
