@@ -896,9 +896,9 @@ public class HUD
         {
             soundVolumeSlider.Update(e.X);
 
-            // The slider value is shifted by 50 before being stored as the volume. Sound effects
-            // read this value when each click sound is created.
-            float slidervalue = soundVolumeSlider.Value + 50;
+            // The slider value is stored as the volume. Sound effects read this value when each
+            // click sound is created.
+            float slidervalue = soundVolumeSlider.Value;
 
             AssetManager.Instance.soundVolume = slidervalue;
         }
@@ -906,7 +906,7 @@ public class HUD
         {
             musicVolumeSlider.Update(e.X);
 
-            float slidervalue = musicVolumeSlider.Value + 50;
+            float slidervalue = musicVolumeSlider.Value;
 
             // Every music track gets the new volume at once, so paused or stopped tracks resume at
             // the chosen level.
@@ -924,10 +924,10 @@ public class HUD
 
             float maxValue = 1.5f;
 
-            // This maps the slider onto the 0..1 range, assuming Value + 50 runs from 0 to 100.
+            // This maps the slider onto the 0..1 range, assuming Value runs from 0 to 100.
             // Difficulty then spans 0.5 to 2.0 and is rounded to one decimal place. For example,
-            // Value + 50 = 40 gives 0.4, then 0.5 + 0.6 = 1.1.
-            float sliderValue = (difficultySlider.Value + 50) / 100;
+            // Value = 40 gives 0.4, then 0.5 + 0.6 = 1.1.
+            float sliderValue = difficultySlider.Value / 100;
 
             float roundedValue = (float)Math.Round(0.5f + (sliderValue * maxValue), 1);
 

@@ -109,8 +109,9 @@ public class MapBuilder
                 {
                     if (lines[i1][j] != "0" && lines[i1][j] != "-1")
                     {
-                        // Endless-mode walls are always solid for shots and join walls, but they
-                        // never mark pathfindingTiles, so paths may run through them.
+                        // Endless-mode walls are always solid for shots, join walls and block
+                        // their cells in pathfindingTiles.
+                        pathfindingTiles[i1, j] = 1;
                         Tile tile = new Tile(new Vector2f(j * tileSize, i1 * tileSize), new Texture("Assets/Map/Embercell_Tiles/" + lines[i1][j] + ".png"), true, false);
                         infinityModeTiles.Add(tile);
                         Game.Instance.walls.Add(tile);

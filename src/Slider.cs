@@ -52,21 +52,17 @@ public class Slider
     {
         float handleWidth = sliderHandle.GetGlobalBounds().Width;
         float mouseXClamped = Math.Clamp(mouseX, sliderBackground.Position.X - sliderBackground.GetGlobalBounds().Width / 2 + handleWidth / 2, sliderBackground.Position.X + sliderBackground.GetGlobalBounds().Width / 2 - handleWidth / 2);
-        // The value is measured from the background's centre, so a mouse at the centre gives
-        // minValue. With min 0, max 100 and 200 px of travel, the centre gives 0 and the right end
-        // gives 50.
-        this.value = minValue + ((mouseXClamped - sliderBackground.Position.X) / (sliderBackground.GetGlobalBounds().Width - handleWidth)) * (maxValue - minValue);
-        // Adding 50 turns a value measured from the centre into a 0-100 percentage for
-        // GetValueFromPercentage. With the numbers above, value 0 maps to 50, the middle of the
-        // track.
-        float posX = GetValueFromPercentage(value + 50);
+        // The value is measured from the left end of the handle's travel, so the left end gives
+        // minValue and the right end maxValue. With min 0, max 100, the centre gives 50.
+        this.value = minValue + ((mouseXClamped - GetValueFromPercentage(0)) / (sliderBackground.GetGlobalBounds().Width - handleWidth)) * (maxValue - minValue);
+        float posX = GetValueFromPercentage((value - minValue) / (maxValue - minValue) * 100);
         sliderHandle.Position = new Vector2f(posX, sliderHandle.Position.Y);
         
     }
 
     public void UpdateSliderPosition(float offsetX)
     {
-        float posX = GetValueFromPercentage(value + 50);
+        float posX = GetValueFromPercentage((value - minValue) / (maxValue - minValue) * 100);
         sliderHandle.Position = new Vector2f(posX - offsetX, sliderHandle.Position.Y);
     }
 

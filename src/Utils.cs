@@ -43,26 +43,27 @@ public static class Utils
         float overlapY = Math.Min(g1.collisionRect.Top + g1.collisionRect.Height, g2.collisionRect.Top + g2.collisionRect.Height)
             - Math.Max(g1.collisionRect.Top, g2.collisionRect.Top);
 
+        // Without a wall both objects give way, each by half the overlap.
+        if (!isWall)
+        {
+            overlapX /= 2;
+            overlapY /= 2;
+        }
+
         // Separates along the shallower axis only. If X overlaps by 5 and Y by 20, only X moves.
         if (overlapX < overlapY)
         {
             if (direction.X < 0)
             {
-                // Without a wall each object moves the full overlap, so the gap opens to twice the
-                // overlap.
                 g1.Position -= new Vector2f(overlapX, 0);
                 if (!isWall)
                     g2.Position += new Vector2f(overlapX, 0);
-                else
-                    return;
             }
             else
             {
                 g1.Position += new Vector2f(overlapX, 0);
                 if (!isWall)
                     g2.Position -= new Vector2f(overlapX, 0);
-                else
-                    return;
             }
         }
         else
@@ -72,16 +73,12 @@ public static class Utils
                 g1.Position -= new Vector2f(0, overlapY);
                 if (!isWall)
                     g2.Position += new Vector2f(0, overlapY);
-                else
-                    return;
             }
             else
             {
                 g1.Position += new Vector2f(0, overlapY);
                 if (!isWall)
                     g2.Position -= new Vector2f(0, overlapY);
-                else
-                    return;
             }
         }
 

@@ -81,22 +81,21 @@ public class WaveSpawner : GameObject
                 }
 
                 // Index 0 is taken as the orc base and index 1 as the necromancer base.
+                // A lone base sends twice its troops; the stored settings stay as they are.
+                int troopMultiplier = 1;
                 if(Game.Instance.enemyBases[0].isActive)
                 {
                     if(!Game.Instance.enemyBases[1].isActive)
                     {
-                        // This doubles the stored setting, so it grows again each time this entry
-                        // is used. The last entry, reused for every later wave, doubles each time.
-                        waveSettings[wave].smallOrcCount *= 2;
-                        waveSettings[wave].bigOrcCount *= 2;
+                        troopMultiplier = 2;
                     }
-                    for(int i = 0; i < waveSettings[wave].smallOrcCount; i++)
+                    for(int i = 0; i < waveSettings[wave].smallOrcCount * troopMultiplier; i++)
                     {
                         // Speed is scaled by troopBoost alone, not by difficulty.
                         SpawnEnemy(new Orc((int)(50 * troopBoost * diff), (int)(50 * troopBoost * diff), (int)(10 * troopBoost * diff),
                             (int)(100 * troopBoost), false, true, false, new Vector2f(0, 0)));
                     }
-                    for (int i = 0; i < waveSettings[wave].bigOrcCount; i++)
+                    for (int i = 0; i < waveSettings[wave].bigOrcCount * troopMultiplier; i++)
                     {
                         SpawnEnemy(new Orc((int)(150 * troopBoost * diff), (int)(150 * troopBoost * diff), (int)(5 * troopBoost * diff), 
                             (int)(75 * troopBoost), true, true, false, new Vector2f(0, 0)));
@@ -106,9 +105,9 @@ public class WaveSpawner : GameObject
                 {
                     if (!Game.Instance.enemyBases[0].isActive)
                     {
-                        waveSettings[wave].necromancerCount *= 2;
+                        troopMultiplier = 2;
                     }
-                    for (int i = 0; i < waveSettings[wave].necromancerCount; i++)
+                    for (int i = 0; i < waveSettings[wave].necromancerCount * troopMultiplier; i++)
                     {
                         SpawnEnemy(new Necromancer((int)(50 * troopBoost * diff), (int)(50 * troopBoost * diff), (int)(100 * troopBoost), true, true, 
                             new Vector2f(0, 0)));
@@ -218,7 +217,7 @@ public class WaveSpawner : GameObject
         public int bigOrcCount;
         public int necromancerCount;
         /// <summary>
-        /// Computed once; it is not updated when the counts are doubled later.
+        /// Computed once from the counts given; a lone base's doubled wave leaves it as it is.
         /// </summary>
         public int totalEnemies;
 

@@ -58,6 +58,8 @@ public class JobTests
         Assert.True(game.gameStarted && game.infinityMode);
         Assert.Equal(80, game.mapBuilder.infinityModeTiles.Count);
         Assert.All(game.mapBuilder.infinityModeTiles, tile => Assert.Contains(tile, game.walls));
+        // No path leads out through the ring, from the crystal to the outside.
+        Assert.Null(game.aStar.FindPath(game.crystal.Position, new Vector2f(178 * 64, 165 * 64)));
     }
 
     [Fact]
@@ -188,6 +190,15 @@ public class JobTests
         Assert.False(spawner.currentWaveBeingPlayed);
         Assert.Equal(1, spawner.currentWave);
         Assert.Equal(120, spawner.currentSpawnCooldown, 0);
+
+        // With the mage base down the orc base sends twice the wave's orcs, and the table stays.
+        foreach (EnemyBuilding building in game.enemyBases[1].buildings)
+            building.TakeDamage(building.health);
+        Frames(1);
+        spawner.currentSpawnCooldown = 0;
+        Frames(1);
+        Assert.Equal(6, spawner.spawnedEnemies.Count);
+        Assert.Equal((2, 1), (spawner.waveSettings[1].smallOrcCount, spawner.waveSettings[1].bigOrcCount));
     }
 
     [Fact]

@@ -36,6 +36,16 @@ public class RuleTests
 
         Assert.Null(aStar.FindPath(new Vector2f(32, 32), new Vector2f(64 + 32, 64 + 32)));
         Assert.Empty(aStar.FindPath(new Vector2f(32, 32), new Vector2f(40, 50)));
+
+        // The shortest way round the wall to row 3, col 2 takes four steps.
+        AStar shortest = new AStar(new int[,]
+        {
+            { 0, 0, 0 },
+            { 0, 1, 0 },
+            { 0, 0, 0 },
+            { 1, 0, 0 },
+        });
+        Assert.Equal(4, shortest.FindPath(new Vector2f(32, 32), new Vector2f(2 * 64 + 32, 3 * 64 + 32)).Count);
     }
 
     [Fact]
@@ -54,8 +64,8 @@ public class RuleTests
 
         first.Position = new Vector2f(1000, 1000);
         Utils.ResolveCollision(first, second, false);
-        Assert.Equal(new Vector2f(990, 1000), first.Position);
-        Assert.Equal(new Vector2f(1040, 1005), second.Position);
+        Assert.Equal(new Vector2f(995, 1000), first.Position);
+        Assert.Equal(new Vector2f(1035, 1005), second.Position);
     }
 
     [Fact]
@@ -84,9 +94,9 @@ public class RuleTests
         // A 100 x 10 track scaled to 200 x 20 around x = 400, with a 20 px handle.
         Slider slider = new Slider(new Vector2f(400, 300), 200, 20, 0, 100);
         slider.Update(400);
-        Assert.Equal(0, slider.Value, 3);
-        slider.Update(1000);
         Assert.Equal(50, slider.Value, 3);
+        slider.Update(1000);
+        Assert.Equal(100, slider.Value, 3);
         Assert.Equal(490, slider.sliderHandle.Position.X, 3);
         Assert.Equal(310, slider.GetValueFromPercentage(-20), 3);
         Assert.Equal(490, slider.GetValueFromPercentage(150), 3);
@@ -125,7 +135,7 @@ public class RuleTests
 
         game = Start(true);
         Assert.Equal(88, game.walls.Count);
-        Assert.Equal(0, game.mapBuilder.pathfindingTiles[155, 190]);
+        Assert.Equal(1, game.mapBuilder.pathfindingTiles[155, 190]);
         Assert.All(game.mapBuilder.infinityModeTiles, tile => Assert.False(tile.canShootOver));
     }
 

@@ -105,14 +105,17 @@ namespace AStarSharp
                 {
                     if (!visited.Contains(next) && next.Walkable)
                     {
-                        // Every step costs the target's Weight of 1, including diagonal ones,
-                        // while the heuristic uses Manhattan distance in world units of 64 per
-                        // cell.
+                        // Every step costs the target's Weight of 1, including diagonal ones, so
+                        // the heuristic counts the steps left in cells, the larger of the two axes.
+                        // A Manhattan share kept under one step picks straight lines among paths
+                        // of equal length.
                         float newCost = costs[curr] + (next.Weight); // Calculate the new cost of the node.
                         if (!costs.ContainsKey(next) || newCost < costs[next])
                         {
                             bp[next] = curr;
-                            next.DistanceToTarget = Math.Abs(next.Position.X - endNode.Position.X) + Math.Abs(next.Position.Y - endNode.Position.Y);
+                            float dx = Math.Abs(next.Position.X - endNode.Position.X) / Node.NODE_SIZE;
+                            float dy = Math.Abs(next.Position.Y - endNode.Position.Y) / Node.NODE_SIZE;
+                            next.DistanceToTarget = Math.Max(dx, dy) + (dx + dy) / (gridRows + gridCols);
                             next.Cost = newCost;
                             costs[next] = newCost;
                             // Entries go in again rather than updated, so a node may be dequeued
