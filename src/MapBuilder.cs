@@ -56,10 +56,9 @@ public class MapBuilder
     {
         var lines = new List<string[]>();
 
-        lines = new();
-        string[] lines1 = File.ReadAllLines("Assets/Map/Embercell_map_CollidableObjects.csv");
+        string[] collidableLines = File.ReadAllLines("Assets/Map/Embercell_map_CollidableObjects.csv");
         int i = 0;
-        foreach (var line in lines1)
+        foreach (var line in collidableLines)
         {
             var values = line.Split(',');
             lines.Add(values);
@@ -76,19 +75,19 @@ public class MapBuilder
             i++;
         }
 
-        for (int i1 = 0; i1 < lines.Count; i1++)
+        for (int row = 0; row < lines.Count; row++)
         {
-            for (int j = 0; j < lines[i1].Length; j++)
+            for (int column = 0; column < lines[row].Length; column++)
             {
-                if (lines[i1][j] != "0" && lines[i1][j] != "-1")
+                if (lines[row][column] != "0" && lines[row][column] != "-1")
                 {
                     // Each non-empty cell loads its own texture from a file named after the cell
                     // value.
-                    Tile tile = new Tile(new Vector2f(j * tileSize, i1 * tileSize), new Texture("Assets/Map/Embercell_Tiles/" + lines[i1][j] + ".png"), true, CheckShootOverTile(lines[i1][j]));
+                    Tile tile = new Tile(new Vector2f(column * tileSize, row * tileSize), new Texture("Assets/Map/Embercell_Tiles/" + lines[row][column] + ".png"), true, CheckShootOverTile(lines[row][column]));
                     collidableTiles.Add(tile);
                     // path_8 still collides through collidableTiles but stays out of walls, so
                     // spawn checks and anything else using walls ignore it.
-                    if (lines[i1][j] != "path_8")
+                    if (lines[row][column] != "path_8")
                         Game.Instance.walls.Add(tile);
                 }
             }
@@ -97,22 +96,22 @@ public class MapBuilder
         if (infinityMode)
         {
             lines = new();
-            string[] lines2 = File.ReadAllLines("Assets/Map/Embercell_map_InfinityMode.csv");
-            foreach (var line in lines2)
+            string[] infinityModeLines = File.ReadAllLines("Assets/Map/Embercell_map_InfinityMode.csv");
+            foreach (var line in infinityModeLines)
             {
                 lines.Add(line.Split(','));
             }
 
-            for (int i1 = 0; i1 < lines.Count; i1++)
+            for (int row = 0; row < lines.Count; row++)
             {
-                for (int j = 0; j < lines[i1].Length; j++)
+                for (int column = 0; column < lines[row].Length; column++)
                 {
-                    if (lines[i1][j] != "0" && lines[i1][j] != "-1")
+                    if (lines[row][column] != "0" && lines[row][column] != "-1")
                     {
                         // Endless-mode walls are always solid for shots, join walls and block
                         // their cells in pathfindingTiles.
-                        pathfindingTiles[i1, j] = 1;
-                        Tile tile = new Tile(new Vector2f(j * tileSize, i1 * tileSize), new Texture("Assets/Map/Embercell_Tiles/" + lines[i1][j] + ".png"), true, false);
+                        pathfindingTiles[row, column] = 1;
+                        Tile tile = new Tile(new Vector2f(column * tileSize, row * tileSize), new Texture("Assets/Map/Embercell_Tiles/" + lines[row][column] + ".png"), true, false);
                         infinityModeTiles.Add(tile);
                         Game.Instance.walls.Add(tile);
                     }
@@ -121,37 +120,37 @@ public class MapBuilder
         }
 
         lines = new();
-        string[] lines4 = File.ReadAllLines("Assets/Map/Embercell_map_AfterPlayer.csv");
-        foreach (var line in lines4)
+        string[] afterPlayerLines = File.ReadAllLines("Assets/Map/Embercell_map_AfterPlayer.csv");
+        foreach (var line in afterPlayerLines)
         {
             lines.Add(line.Split(','));
         }
 
-        for (int i1 = 0; i1 < lines.Count; i1++)
+        for (int row = 0; row < lines.Count; row++)
         {
-            for (int j = 0; j < lines[i1].Length; j++)
+            for (int column = 0; column < lines[row].Length; column++)
             {
                 // These tiles are drawn over the player and are built as walls, but they are never
                 // added to walls.
-                if (lines[i1][j] != "0" && lines[i1][j] != "-1")
-                    afterPlayerTiles.Add(new Tile(new Vector2f(j * tileSize, i1 * tileSize), new Texture("Assets/Map/Embercell_Tiles/"
-                        + lines[i1][j] + ".png"), true, true));
+                if (lines[row][column] != "0" && lines[row][column] != "-1")
+                    afterPlayerTiles.Add(new Tile(new Vector2f(column * tileSize, row * tileSize), new Texture("Assets/Map/Embercell_Tiles/"
+                        + lines[row][column] + ".png"), true, true));
             }
         }
 
         lines = new();
-        string[] lines3 = File.ReadAllLines("Assets/Map/Embercell_map_SpawnableTiles.csv");
-        foreach (var line in lines3)
+        string[] spawnableLines = File.ReadAllLines("Assets/Map/Embercell_map_SpawnableTiles.csv");
+        foreach (var line in spawnableLines)
         {
             lines.Add(line.Split(','));
         }
 
-        for (int i1 = 0; i1 < lines.Count; i1++)
+        for (int row = 0; row < lines.Count; row++)
         {
-            for (int j = 0; j < lines[i1].Length; j++)
+            for (int column = 0; column < lines[row].Length; column++)
             {
-                if (lines[i1][j] == "forest_46")
-                    spawnableTiles.Add(new Tile(new Vector2f(j * tileSize, i1 * tileSize), new Texture((uint)tileSize, (uint)tileSize), true, true));
+                if (lines[row][column] == "forest_46")
+                    spawnableTiles.Add(new Tile(new Vector2f(column * tileSize, row * tileSize), new Texture((uint)tileSize, (uint)tileSize), true, true));
             }
         }
     }
