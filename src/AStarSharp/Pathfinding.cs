@@ -89,7 +89,7 @@ namespace AStarSharp
             Stack<Node> path = new Stack<Node>(); // Stack to construct the path.
             PriorityQueue<Node, float> frontier = new PriorityQueue<Node, float>(); // Priority queue to store the nodes to be processed.
             HashSet<Node> visited = new HashSet<Node>(); // Set to store the visited nodes.
-            Dictionary<Node, Node> bp = new Dictionary<Node, Node>(); // Dictionary to store the path.
+            Dictionary<Node, Node> cameFrom = new Dictionary<Node, Node>(); // Dictionary to store the path.
             Dictionary<Node, float> costs = new Dictionary<Node, float>(); // Dictionary to store the cost of each node.
 
             Node curr = startNode;
@@ -112,7 +112,7 @@ namespace AStarSharp
                         float newCost = costs[curr] + (next.Weight); // Calculate the new cost of the node.
                         if (!costs.ContainsKey(next) || newCost < costs[next])
                         {
-                            bp[next] = curr;
+                            cameFrom[next] = curr;
                             float dx = Math.Abs(next.Position.X - endNode.Position.X) / Node.NODE_SIZE;
                             float dy = Math.Abs(next.Position.Y - endNode.Position.Y) / Node.NODE_SIZE;
                             next.DistanceToTarget = Math.Max(dx, dy) + (dx + dy) / (gridRows + gridCols);
@@ -136,7 +136,7 @@ namespace AStarSharp
             while (node != startNode && node != null)
             {
                 path.Push(node);
-                node = bp[node]; // Backtrack to find the path.
+                node = cameFrom[node]; // Backtrack to find the path.
             }
 
             return path;
@@ -145,20 +145,19 @@ namespace AStarSharp
         private List<Node> GetAdjacentNodes(Node node)
         {
             List<Node> adjacentNodes = new List<Node>();
-            // Here x is the row and y the column, the reverse of FindPath.
-            int x = (int)(node.Position.Y / Node.NODE_SIZE);
-            int y = (int)(node.Position.X / Node.NODE_SIZE);
+            int row = (int)(node.Position.Y / Node.NODE_SIZE);
+            int column = (int)(node.Position.X / Node.NODE_SIZE);
 
-            if (x > 0 && grid[x - 1, y].Walkable) adjacentNodes.Add(grid[x - 1, y]);
-            if (y > 0 && grid[x, y - 1].Walkable) adjacentNodes.Add(grid[x, y - 1]);
-            if (y < gridCols - 1 && grid[x, y + 1].Walkable) adjacentNodes.Add(grid[x, y + 1]);
-            if (x < gridRows - 1 && grid[x + 1, y].Walkable) adjacentNodes.Add(grid[x + 1, y]);
+            if (row > 0 && grid[row - 1, column].Walkable) adjacentNodes.Add(grid[row - 1, column]);
+            if (column > 0 && grid[row, column - 1].Walkable) adjacentNodes.Add(grid[row, column - 1]);
+            if (column < gridCols - 1 && grid[row, column + 1].Walkable) adjacentNodes.Add(grid[row, column + 1]);
+            if (row < gridRows - 1 && grid[row + 1, column].Walkable) adjacentNodes.Add(grid[row + 1, column]);
 
             // Diagonal moves need both side neighbours open, so paths never cut corners.
-            if (x > 0 && y > 0 && grid[x - 1, y - 1].Walkable && grid[x, y - 1].Walkable && grid[x - 1, y].Walkable) adjacentNodes.Add(grid[x - 1, y - 1]);
-            if (x > 0 && y < gridCols - 1 && grid[x - 1, y + 1].Walkable && grid[x, y + 1].Walkable && grid[x - 1, y].Walkable) adjacentNodes.Add(grid[x - 1, y + 1]);
-            if (x < gridRows - 1 && y > 0 && grid[x + 1, y - 1].Walkable && grid[x, y - 1].Walkable && grid[x + 1, y].Walkable) adjacentNodes.Add(grid[x + 1, y - 1]);
-            if (x < gridRows - 1 && y < gridCols - 1 && grid[x + 1, y + 1].Walkable && grid[x, y + 1].Walkable && grid[x + 1, y].Walkable) adjacentNodes.Add(grid[x + 1, y + 1]);
+            if (row > 0 && column > 0 && grid[row - 1, column - 1].Walkable && grid[row, column - 1].Walkable && grid[row - 1, column].Walkable) adjacentNodes.Add(grid[row - 1, column - 1]);
+            if (row > 0 && column < gridCols - 1 && grid[row - 1, column + 1].Walkable && grid[row, column + 1].Walkable && grid[row - 1, column].Walkable) adjacentNodes.Add(grid[row - 1, column + 1]);
+            if (row < gridRows - 1 && column > 0 && grid[row + 1, column - 1].Walkable && grid[row, column - 1].Walkable && grid[row + 1, column].Walkable) adjacentNodes.Add(grid[row + 1, column - 1]);
+            if (row < gridRows - 1 && column < gridCols - 1 && grid[row + 1, column + 1].Walkable && grid[row, column + 1].Walkable && grid[row + 1, column].Walkable) adjacentNodes.Add(grid[row + 1, column + 1]);
 
             return adjacentNodes;
         }
@@ -176,12 +175,12 @@ namespace AStarSharp
                     Node currentNode = grid[i, j];
                     if(!currentNode.Walkable)
                     {
-                        RectangleShape shape1 = new RectangleShape(shape);
-                        shape1.Origin = new Vector2f(shape1.Size.X / 2, shape1.Size.Y / 2);
+                        RectangleShape wallShape = new RectangleShape(shape);
+                        wallShape.Origin = new Vector2f(wallShape.Size.X / 2, wallShape.Size.Y / 2);
                         // Position is drawn as the centre here while nodes treat it as a corner,
                         // so the squares show shifted by half a cell.
-                        shape1.Position = currentNode.Position;
-                        window.Draw(shape1);
+                        wallShape.Position = currentNode.Position;
+                        window.Draw(wallShape);
                     }
                 }
             }
