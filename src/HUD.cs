@@ -305,7 +305,7 @@ public class HUD
         // aligned to the left edge of the black bar as health drops.
         progressRectangle.Origin = new Vector2f(width / 2, height / 2);
 
-        float progressWidth = ((float)health / (float)maxHealth) * width;
+        float progressWidth = ((float)health / maxHealth) * width;
 
         progressRectangle.Size = new Vector2f(progressWidth, height);        
 
@@ -567,11 +567,9 @@ public class HUD
     /// </summary>
     private void DrawBackground(RenderWindow window)
     {
-        Sprite bg = menuBackground;
-
-        bg.Origin = new Vector2f(bg.GetGlobalBounds().Width / 2, bg.GetGlobalBounds().Height / 2);
-        bg.Position = new Vector2f(window.Size.X / 2, window.Size.Y / 2);
-        window.Draw(bg);
+        menuBackground.Origin = new Vector2f(menuBackground.GetGlobalBounds().Width / 2, menuBackground.GetGlobalBounds().Height / 2);
+        menuBackground.Position = new Vector2f(window.Size.X / 2, window.Size.Y / 2);
+        window.Draw(menuBackground);
     }
 
     public void ResizeHUD(RenderWindow window)
@@ -579,7 +577,7 @@ public class HUD
         // This must run before hudView is replaced, because the ratio uses the old view width. The
         // factor compounds across resizes. For example, going from 800 to 1600 pixels wide doubles
         // it, and going back to 800 halves it again, returning it to 1.
-        resizeFactor *= (float)window.Size.X / hudView.Size.X;
+        resizeFactor *= window.Size.X / hudView.Size.X;
 
         // The view is rebuilt to cover the new window in pixels, so HUD coordinates stay equal to
         // window pixel coordinates.
@@ -657,7 +655,7 @@ public class HUD
 
         if (e.Button == Mouse.Button.Left)
         {
-            Vector2f mousePosition = new Vector2f((float)e.X, (float)e.Y);
+            Vector2f mousePosition = new Vector2f(e.X, e.Y);
             
             // Several buttons share the same screen positions across menus, so every branch also
             // checks currentMenu. Each branch returns right away, so one click cannot also trigger
@@ -898,19 +896,15 @@ public class HUD
 
             // The slider value is stored as the volume. Sound effects read this value when each
             // click sound is created.
-            float slidervalue = soundVolumeSlider.Value;
-
-            AssetManager.Instance.soundVolume = slidervalue;
+            AssetManager.Instance.soundVolume = soundVolumeSlider.Value;
         }
         else if(adjustingMusicSlider)
         {
             musicVolumeSlider.Update(e.X);
 
-            float slidervalue = musicVolumeSlider.Value;
-
             // Every music track gets the new volume at once, so paused or stopped tracks resume at
             // the chosen level.
-            AssetManager.Instance.musicVolume = slidervalue;
+            AssetManager.Instance.musicVolume = musicVolumeSlider.Value;
 
             AssetManager.Instance.music["BattleMusic"].Volume = AssetManager.Instance.musicVolume;
             AssetManager.Instance.music["WaveBattleMusic"].Volume = AssetManager.Instance.musicVolume;
