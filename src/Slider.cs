@@ -54,15 +54,15 @@ public class Slider
         float mouseXClamped = Math.Clamp(mouseX, sliderBackground.Position.X - sliderBackground.GetGlobalBounds().Width / 2 + handleWidth / 2, sliderBackground.Position.X + sliderBackground.GetGlobalBounds().Width / 2 - handleWidth / 2);
         // The value is measured from the left end of the handle's travel, so the left end gives
         // minValue and the right end maxValue. With min 0, max 100, the centre gives 50.
-        this.value = minValue + ((mouseXClamped - GetValueFromPercentage(0)) / (sliderBackground.GetGlobalBounds().Width - handleWidth)) * (maxValue - minValue);
-        float posX = GetValueFromPercentage((value - minValue) / (maxValue - minValue) * 100);
+        this.value = minValue + ((mouseXClamped - GetPositionFromPercentage(0)) / (sliderBackground.GetGlobalBounds().Width - handleWidth)) * (maxValue - minValue);
+        float posX = GetPositionFromPercentage((value - minValue) / (maxValue - minValue) * 100);
         sliderHandle.Position = new Vector2f(posX, sliderHandle.Position.Y);
         
     }
 
     public void UpdateSliderPosition(float offsetX)
     {
-        float posX = GetValueFromPercentage((value - minValue) / (maxValue - minValue) * 100);
+        float posX = GetPositionFromPercentage((value - minValue) / (maxValue - minValue) * 100);
         sliderHandle.Position = new Vector2f(posX - offsetX, sliderHandle.Position.Y);
     }
 
@@ -70,7 +70,7 @@ public class Slider
     /// Percentages are clamped to 0-100. 0 is the leftmost handle centre and 100 the rightmost.
     /// With travel from 100 to 300, 25 gives 150.
     /// </summary>
-    public float GetValueFromPercentage(float percentage)
+    public float GetPositionFromPercentage(float percentage)
     {
         float handleWidth = sliderHandle.GetGlobalBounds().Width;
         float minPositionX = (sliderBackground.Position.X - sliderBackground.GetGlobalBounds().Width / 2 + handleWidth / 2);

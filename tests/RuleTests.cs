@@ -98,9 +98,9 @@ public class RuleTests
         slider.Update(1000);
         Assert.Equal(100, slider.Value, 3);
         Assert.Equal(490, slider.sliderHandle.Position.X, 3);
-        Assert.Equal(310, slider.GetValueFromPercentage(-20), 3);
-        Assert.Equal(490, slider.GetValueFromPercentage(150), 3);
-        Assert.Equal(355, slider.GetValueFromPercentage(25), 3);
+        Assert.Equal(310, slider.GetPositionFromPercentage(-20), 3);
+        Assert.Equal(490, slider.GetPositionFromPercentage(150), 3);
+        Assert.Equal(355, slider.GetPositionFromPercentage(25), 3);
     }
 
     [Fact]
