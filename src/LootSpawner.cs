@@ -35,10 +35,9 @@ public class LootSpawner
         for (int i = 0; i < dropAmount; i++)
         {
             Coin coin = new Coin();
-            Random random1 = new Random();
             // Each landing point lies within dropOffset of the drop spot on both axes, and the
             // bounds are inclusive.
-            coin.landingLocation = new Vector2f(random1.Next((int)position.X - dropOffset, (int)position.X + dropOffset + 1), random1.Next((int)position.Y - dropOffset, (int)position.Y + dropOffset + 1));
+            coin.landingLocation = new Vector2f(random.Next((int)position.X - dropOffset, (int)position.X + dropOffset + 1), random.Next((int)position.Y - dropOffset, (int)position.Y + dropOffset + 1));
             coin.Position = position;
             coin.Initialize();
             spawnedLoot.Add(coin);

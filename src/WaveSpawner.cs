@@ -181,8 +181,8 @@ public class WaveSpawner : GameObject
         {
             // A new Random each try; the tile index is drawn at random, but no per-enemy seed is
             // set.
-            Random ran = new();
-            int selectedTile = ran.Next(0, Game.Instance.mapBuilder.spawnableTiles.Count);
+            Random random = new();
+            int selectedTile = random.Next(0, Game.Instance.mapBuilder.spawnableTiles.Count);
             enemyToSpawn.Position = new Vector2f(Game.Instance.mapBuilder.spawnableTiles[selectedTile].Position.X, Game.Instance.mapBuilder.spawnableTiles[selectedTile].Position.Y);
         } while (!CheckCollisions(enemyToSpawn));
         enemyToSpawn.Initialize();
@@ -201,9 +201,9 @@ public class WaveSpawner : GameObject
                 return false;
             }
         }
-        foreach (Enemy enemies in Game.Instance.enemies)
+        foreach (Enemy other in Game.Instance.enemies)
         {
-            if (enemy.collisionRect.Intersects(enemies.collisionRect))
+            if (enemy.collisionRect.Intersects(other.collisionRect))
             {
                 return false;
             }
@@ -221,11 +221,11 @@ public class WaveSpawner : GameObject
         /// </summary>
         public int totalEnemies;
 
-        public WaveSetting(int smallOrcs, int bigOrcs, int necromancer)
+        public WaveSetting(int smallOrcs, int bigOrcs, int necromancers)
         {
             smallOrcCount = smallOrcs;
             bigOrcCount = bigOrcs;
-            necromancerCount = necromancer;
+            necromancerCount = necromancers;
             totalEnemies = smallOrcCount + bigOrcCount + necromancerCount;
         }
     }
